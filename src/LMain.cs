@@ -40,7 +40,7 @@ namespace Mir3
         private void LMain_Shown(object sender, EventArgs e)
         {
             LoadServerInfoList(pictureBoxBeiJing);
-            label1.Text = pictureBoxShangHai.Tag.ToString();
+            label1.Text = pictureBoxBeiJing.Tag.ToString();
         }
 
         private void LMain_Load(object sender, EventArgs e)
@@ -103,7 +103,6 @@ namespace Mir3
             System.Drawing.Region region = new System.Drawing.Region(grap);
             this.pictureBoxClose.Region = region;
             grap.Dispose();
-            region.Dispose();
         }
 
         private void CityButtonCycle(PictureBox pictureBox)
@@ -189,7 +188,7 @@ namespace Mir3
                 if (Program.SelectedServerInfo != null)
                 {
                     UpdateForm updateForm = new UpdateForm();
-                    updateForm.ShowDialog();
+                    if (updateForm.ShowDialog() == DialogResult.OK) Close();
                     
                 }
                 else

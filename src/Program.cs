@@ -9,6 +9,7 @@ namespace Mir3
     static class Program
     {
         public const string PatcherFileName = @".\Patcher.exe";
+        public const string ClientFileName = @".\Client.exe";
        
         [STAThread]
         static void Main()
