@@ -141,6 +141,7 @@ namespace Mir3Launcher.Tests
                 using (LMain form = new LMain())
                 {
                     form.Show();
+                    form.Refresh();
                     ListBox list = Field<ListBox>(form, "listBox1");
                     WaitFor(() => list.Items.Count > 0);
                     check(list, Field<Label>(form, "label1"), form);
@@ -148,8 +149,10 @@ namespace Mir3Launcher.Tests
             });
         }
 
-        // 窗体代码都在同一个 STA 线程上运行, 与 Application.Run 一样带有 WindowsFormsSynchronizationContext
+        // 窗体代码都在同一个 STA 线程上运行, 与 Application.Run 一样带有 WindowsFormsSynchronizationContext;
+        // 窗体消息处理中的异常 (Application.ThreadException) 也使测试失败
         private static readonly SynchronizationContext UiContext = StartUiThread();
+        private static ExceptionDispatchInfo windowError;
 
         private static SynchronizationContext StartUiThread()
         {
@@ -158,6 +161,7 @@ namespace Mir3Launcher.Tests
             {
                 Thread thread = new Thread(() =>
                 {
+                    Application.ThreadException += (sender, e) => windowError = ExceptionDispatchInfo.Capture(e.Exception);
                     context = new WindowsFormsSynchronizationContext();
                     SynchronizationContext.SetSynchronizationContext(context);
                     started.Set();
@@ -172,13 +176,13 @@ namespace Mir3Launcher.Tests
 
         private static void OnUiThread(Action action)
         {
-            ExceptionDispatchInfo error = null;
+            windowError = null;
             UiContext.Send(_ =>
             {
                 try { action(); }
-                catch (Exception e) { error = ExceptionDispatchInfo.Capture(e); }
+                catch (Exception e) { windowError = windowError ?? ExceptionDispatchInfo.Capture(e); }
             }, null);
-            error?.Throw();
+            windowError?.Throw();
         }
 
         private static void WaitFor(Func<bool> condition)
