@@ -208,6 +208,7 @@ namespace Mir3
             var city = pictureBox.Tag?.ToString();
             if (string.IsNullOrEmpty(city)) return;
             Program.ServerInfos = await Task.Run(() => GetServerListInfos(city));
+            if (NowClick != null && NowClick != pictureBox) return; //下载期间已选择了其他城市
             var SCount= Program.ServerInfos.Count;
             if (SCount == 0)
             {

@@ -2,8 +2,11 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
+using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using Mir3;
@@ -107,6 +110,36 @@ namespace Mir3Launcher.Tests
                     Assert.False(pin.Region.IsVisible(0, 0));
                 }
             });
+        }
+
+        [Fact]
+        public void CityClick_EarlierCityListArrivingLast_KeepsLaterCityList()
+        {
+            TcpListener slowHost = new TcpListener(IPAddress.Loopback, 0);
+            slowHost.Start();
+            WithMainWindow((list, label, form) =>
+            {
+                LMain.ServerListCheckAddress = "http://127.0.0.1:" + ((IPEndPoint)slowHost.LocalEndpoint).Port + "/";
+                Click(Field<PictureBox>(form, "pictureBoxShangHai"));
+                using (TcpClient shangHaiRequest = slowHost.AcceptTcpClient())
+                {
+                    LMain.ServerListCheckAddress = HostAddress;
+                    Click(Field<PictureBox>(form, "pictureBoxGuangZhou"));
+                    WaitFor(() => Names(list).SequenceEqual(new[] { "广州一区", "广州二区" }));
+                    var guangZhouServers = Program.ServerInfos;
+                    byte[] servers = new WebClient().DownloadData(HostAddress + LMain.PServerFileName);
+                    StreamReader request = new StreamReader(shangHaiRequest.GetStream());
+                    while (request.ReadLine().Length > 0) { }
+                    byte[] header = Encoding.ASCII.GetBytes("HTTP/1.0 200 OK\r\nContent-Length: " + servers.Length + "\r\n\r\n");
+                    shangHaiRequest.GetStream().Write(header, 0, header.Length);
+                    shangHaiRequest.GetStream().Write(servers, 0, servers.Length);
+                    shangHaiRequest.Close();
+                    WaitFor(() => Program.ServerInfos != guangZhouServers);
+                }
+                Assert.Equal(new[] { "广州一区", "广州二区" }, Names(list));
+                Assert.Equal("广州", label.Text);
+            });
+            slowHost.Stop();
         }
 
         [Fact]
