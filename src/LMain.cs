@@ -32,9 +32,9 @@ namespace Mir3
             this.MouseDown += ParentFormMouseDown;
             this.MouseMove += ParentFormMouseMove;
             this.MouseUp += ParentFormMouseUp;
-            this.pictureBoxClose.MouseDown += new System.Windows.Forms.MouseEventHandler(this.PictureBox1_MouseDown);
-            this.pictureBoxClose.MouseUp += new System.Windows.Forms.MouseEventHandler(this.PictureBox1_MouseUp);
-            this.pictureBoxClose.MouseClick += new System.Windows.Forms.MouseEventHandler(this.PictureBox1_MouseClick);
+            this.pictureBoxClose.MouseDown += new System.Windows.Forms.MouseEventHandler(this.PictureBoxClose_MouseDown);
+            this.pictureBoxClose.MouseUp += new System.Windows.Forms.MouseEventHandler(this.PictureBoxClose_MouseUp);
+            this.pictureBoxClose.MouseClick += new System.Windows.Forms.MouseEventHandler(this.PictureBoxClose_MouseClick);
         }
 
         private void LMain_Shown(object sender, EventArgs e)
@@ -148,16 +148,16 @@ namespace Mir3
             return graphicsPath;
         }
 
-        private void PictureBox1_MouseDown(object sender, EventArgs e)
+        private void PictureBoxClose_MouseDown(object sender, EventArgs e)
         {
             pictureBoxClose.Image = Resources._000004;
         }
-        private void PictureBox1_MouseUp(object sender, MouseEventArgs e)
+        private void PictureBoxClose_MouseUp(object sender, MouseEventArgs e)
         {
             pictureBoxClose.Image = Resources._000003;
         }
 
-        private void PictureBox1_MouseClick(object sender, MouseEventArgs e)
+        private void PictureBoxClose_MouseClick(object sender, MouseEventArgs e)
         {
             Environment.Exit(0);
         }
