@@ -209,8 +209,7 @@ namespace Mir3
             if (string.IsNullOrEmpty(city)) return;
             Program.ServerInfos = await Task.Run(() => GetServerListInfos(city));
             if (NowClick != null && NowClick != pictureBox) return; //下载期间已选择了其他城市
-            var SCount= Program.ServerInfos.Count;
-            if (SCount == 0)
+            if (Program.ServerInfos.Count == 0)
             {
                 label1.Text = "服务器列表获取失败";
                 return;
