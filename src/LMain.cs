@@ -127,21 +127,21 @@ namespace Mir3
             System.Drawing.Drawing2D.GraphicsPath graphicsPath = new System.Drawing.Drawing2D.GraphicsPath();
             Color transparent;  //底色/透明色
             transparent = bitmap.GetPixel(0, 0);
-            int xpostion = 0;   //保存透明区块开始横座标
-            for (int yPostion = 0; yPostion < bitmap.Height; yPostion++)
+            int xStart = 0;   //保存透明区块开始横座标
+            for (int yPosition = 0; yPosition < bitmap.Height; yPosition++)
             {
-                xpostion = 0;
-                for (int xposition = 0; xposition < bitmap.Width; xposition++)
+                xStart = 0;
+                for (int xPosition = 0; xPosition < bitmap.Width; xPosition++)
                 {
-                    if (bitmap.GetPixel(xposition, yPostion) != transparent)
+                    if (bitmap.GetPixel(xPosition, yPosition) != transparent)
                     {
-                        xpostion = xposition;
+                        xStart = xPosition;
 
-                        int offset = xposition;
-                        for (offset = xpostion; offset < bitmap.Width; offset++)
-                            if (bitmap.GetPixel(offset, yPostion) == transparent) break;
-                        graphicsPath.AddRectangle(new Rectangle(xpostion, yPostion, offset - xpostion, 1));
-                        xposition = offset - 1;
+                        int offset = xPosition;
+                        for (offset = xStart; offset < bitmap.Width; offset++)
+                            if (bitmap.GetPixel(offset, yPosition) == transparent) break;
+                        graphicsPath.AddRectangle(new Rectangle(xStart, yPosition, offset - xStart, 1));
+                        xPosition = offset - 1;
                     }
                 }
             }
