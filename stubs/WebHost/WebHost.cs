@@ -20,7 +20,7 @@ namespace Mir3.Stubs
         {
             string address = "http://127.0.0.1:" + port + "/";
             listener.Prefixes.Add(address);
-            files["/SList.Bin"] = Write(writer =>
+            files["/" + LMain.PServerFileName] = Write(writer =>
             {
                 foreach (String line in File.ReadAllLines(Path.Combine(dataFolder, "servers.txt")))
                 {
